@@ -2122,7 +2122,7 @@ namespace MouseMove
                 case 2:
                     {
                         if (idx == 1) return new int[] { 10, 10 };
-                        else return new int[] { 10, 10 };
+                        else return new int[] { 110, 10 };
                     }
 
                 case 3:

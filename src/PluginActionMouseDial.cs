@@ -1,20 +1,10 @@
 using BarRaider.SdTools;
-using System.Windows;
 using System.Collections.Generic;
 using System.Drawing;
-using static MouseMove.MouseMove_WPF_PP;
-using static MouseMove.MouseMove_WPF_Settings;
-using static MouseMove.MouseMove_WPF_Cmd;
-using static MouseMove.MouseMove_WPF_P;
-using static MouseMove.MouseMove_WPF_S;
-using static MouseMove.MouseMove_WPF_WP;
-using static MouseMove.MouseMove_WPF_LP;
 using Color = System.Drawing.Color;
-using Point = System.Windows.Point;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.ComponentModel.Design;
-using System.Windows.Ink;
 using SharpHook.Data;
 using System.Numerics;
 

@@ -1,6 +1,5 @@
 using BarRaider.SdTools;
 using Newtonsoft.Json;
-using PluginTools;
 using SharpHook.Native;
 using System;
 using System.Collections.Generic;

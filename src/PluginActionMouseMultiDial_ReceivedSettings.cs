@@ -1173,7 +1173,7 @@ namespace MouseMove
 
                     // First Tap Only Select
                     case "sft":
-                        CheckParameter_bool(val, "FirstTap_OnlySelect");
+                        CheckParameter_string(val, "Selected_FirstTap");
                         break;
 
                     // Enable Logging
