@@ -2227,6 +2227,7 @@ namespace MouseMove
                 if (disposing)
                 {
                     WheelThreadToken?.Cancel();
+                    KeystrokeThreadToken?.Cancel();
                     AlertThreadToken?.Cancel();
                     MoveThreadToken?.Cancel();
                     PressThreadToken?.Cancel();

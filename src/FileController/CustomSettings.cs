@@ -474,6 +474,7 @@ namespace MouseMove.FileController
 						this.TSUserSettingsFile.FileChangedEvent -= UserSettingsFile_FileChangedEvent;
 						this.TSUserSettingsFile.Dispose();
 					}
+					DisposeMyDocumentsFolderWatcher();
 
 				}
 
