@@ -8,7 +8,6 @@ namespace MouseMove
     using System.Collections.Generic;
     using System.IO;
     using System.Threading;
-    using System.Threading.Tasks;
 
     [PluginActionId("mousemove.multidial")]
     public partial class PluginActionMouseMultiDial : EncoderBase

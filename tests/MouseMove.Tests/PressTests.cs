@@ -31,7 +31,7 @@ namespace MouseMove.Tests
             using Plugin plugin = new Plugin();
             plugin.Appear();
             plugin.Settings(new { sfu_p_1 = "LOC", mpl_1 = "false" });
-            plugin.Press(1200);
+            plugin.Press(1400);
             plugin.Turn(3);
             plugin.Wait(600);
             plugin.Press();
@@ -50,7 +50,7 @@ namespace MouseMove.Tests
             using Plugin plugin = new Plugin();
             plugin.Appear();
             plugin.Settings(new { t4 = "true", t5 = "true" });
-            plugin.Press(1200);
+            plugin.Press(1400);
             plugin.Wait(200);
             List<JObject> lines = plugin.Finish();
 
@@ -98,7 +98,7 @@ namespace MouseMove.Tests
             File.WriteAllText(plugin.WindowsFile, $"Menu\tBar\t{pid}\t25\t1920|30|0|0\nEditor\tNotes\t{pid}\t0\t800|600|500|200\n");
             plugin.Appear();
             plugin.Settings(new { rab_p_1 = "false", rtw_p_1 = "true", sfu_p_1 = "LOC", mpl_1 = "false" });
-            plugin.Press(1200);
+            plugin.Press(1400);
             plugin.WaitFor(x => (string)x["payload"]?["alerttext"]?["value"] == "Location saved");
 
             JObject saved = plugin.Lines.LastSaved();
