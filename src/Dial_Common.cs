@@ -340,6 +340,8 @@ namespace MouseMove
             if (isRotating == false)
             {
                 isRotating = true;
+                // Drops a release signal left over from an earlier gesture.
+                MoveContinue.Reset();
 
                 bool isForward = payload.Ticks > 0;
                 if (isForward != lastDirectionWasForward)
@@ -425,7 +427,7 @@ namespace MouseMove
                         // pressing.
                         if (SelectedItem.MouseButton_Hold == false && isWP == false)
                         {
-                            ReleaseMouseButtons(isWP);
+                            ReleaseMouseButtons(isWP, false);
                             ReleaseModifiers_Mouse();
                         }
                         else MouseButtonsArePressed = true;
@@ -741,6 +743,7 @@ namespace MouseMove
                 if (MyLogger.ShouldILog) MyLogger.Log(TracingLevel.DEBUG, $"Dial_Common:KeystrokeHandler [{connection.ContextId} performing end actions]");
                 PerformEndActions(Move_isWP ? DefaultWPKeyActions : SelectedItem.Active_ActionOrder, Move_isWP);
                 ShowDirection(MouseController.Direction.None);
+                lastDirectionWasForward = null;
 
                 if (Move_isWP == false && SelectedItem.MouseReturnOnRelease == true)
                 {
@@ -1153,6 +1156,7 @@ namespace MouseMove
 
                 PerformEndActions(Move_isWP ? DefaultWPWheelActions : SelectedItem.Active_ActionOrder, Move_isWP);
                 ShowDirection(MouseController.Direction.None);
+                lastDirectionWasForward = null;
 
                 if (Move_isWP == false && SelectedItem.MouseReturnOnRelease == true)
                 {
@@ -1251,7 +1255,7 @@ namespace MouseMove
                     WindowInfo_Mac windowInfo = WindowController.Instance.FindWindow_Mac(SelectedItem.Module_P, SelectedItem.Title_P);
                     if (windowInfo != null)
                     {
-                        Point locationPoint = new Point(SelectedItem.LocationX_P + windowInfo.X, SelectedItem.LocationY_P + windowInfo.Y);
+                        Point locationPoint = new Point(x + windowInfo.X, y + windowInfo.Y);
 
                         if (MyLogger.ShouldILog) MyLogger.Log(TracingLevel.DEBUG, $"MouseLocate:SnapToLocation [{LogMsg()} snapping to relative position module={SelectedItem.Module_P}, title={SelectedItem.Title_P}, {locationPoint}]");
                         MouseController.Instance.MoveMouseToPosition(locationPoint);
@@ -2161,11 +2165,9 @@ namespace MouseMove
                     if (customSettings.FullPath != SelectedItem.CustomFileFullPath)
                     {
                         DisposeCustomSettings();
+                        customSettings = new FileController.CustomSettings(SelectedItem.CustomFileFullPath);
+                        customSettings.FileChangedEvent += CustomFile_FileChangedEvent;
                     }
-
-                    customSettings = new FileController.CustomSettings(SelectedItem.CustomFileFullPath);
-                    customSettings.FileChangedEvent += CustomFile_FileChangedEvent;
-
                 }
             }
             else

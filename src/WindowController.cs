@@ -160,10 +160,12 @@ namespace MouseMove
                     {
                         IntPtr strPtr = Marshal.ReadIntPtr(current);
                         string str = Marshal.PtrToStringUTF8(strPtr);
-                        if (str == null) continue;
+                        if (str == null) str = string.Empty;
                         windows.Add(str);
                         current += Marshal.SizeOf(typeof(IntPtr));
                     }
+                    // The strings are copied, so the native list is released before they are parsed.
+                    Native_Mac.FreeWindowList(windowListPtr);
 
                     result.Owner = windows[0];
                     result.Title = windows[1];
@@ -179,8 +181,6 @@ namespace MouseMove
                     }
 
                     if (MyLogger.ShouldILog) MyLogger.Log(BarRaider.SdTools.TracingLevel.DEBUG, $"{nameof(WindowController)}:{nameof(GetWindowUnderCursor_Mac)} [Window found at position({p}): {result}]");
-
-                    Native_Mac.FreeWindowList(windowListPtr);
                 }
                 else
                 {
@@ -237,10 +237,10 @@ namespace MouseMove
             {
                 Regex yearExpr = new Regex(@"20\d{2}");
                 // Every run of "20" plus two digits becomes 20\d{2}, anchored at both ends, so
-                // "App 2023" also matches "App 2024"; other characters go in unescaped and keep
-                // their regex meaning.
-                string ownerPattern = string.IsNullOrWhiteSpace(owner) ? string.Empty : "^" + yearExpr.Replace(owner, @"20\d{2}") + "$";
-                string titlePattern = string.IsNullOrWhiteSpace(title) ? string.Empty : "^" + yearExpr.Replace(title, @"20\d{2}") + "$";
+                // "App 2023" also matches "App 2024"; other characters are escaped and match
+                // literally.
+                string ownerPattern = string.IsNullOrWhiteSpace(owner) ? string.Empty : "^" + yearExpr.Replace(Regex.Escape(owner), @"20\d{2}") + "$";
+                string titlePattern = string.IsNullOrWhiteSpace(title) ? string.Empty : "^" + yearExpr.Replace(Regex.Escape(title), @"20\d{2}") + "$";
 
                 if (MyLogger.ShouldILog) MyLogger.Log(BarRaider.SdTools.TracingLevel.DEBUG, $"{nameof(WindowController)}:FindWindow_Mac_WC [Regex patterns owner({ownerPattern}), title({titlePattern})]");
 
@@ -287,10 +287,12 @@ namespace MouseMove
                     {
                         IntPtr strPtr = Marshal.ReadIntPtr(current);
                         string str = Marshal.PtrToStringUTF8(strPtr);
-                        if (str == null) continue;
+                        if (str == null) str = string.Empty;
                         windows.Add(str);
                         current += Marshal.SizeOf(typeof(IntPtr));
                     }
+                    // The strings are copied, so the native list is released before they are parsed.
+                    Native_Mac.FreeWindowList(windowListPtr);
 
                     result.Owner = windows[0];
                     result.Title = windows[1];
@@ -304,8 +306,6 @@ namespace MouseMove
                     }
 
                     if (MyLogger.ShouldILog) MyLogger.Log(BarRaider.SdTools.TracingLevel.DEBUG, $"{nameof(WindowController)}:{nameof(FindWindow_Mac)} [Window found: {result}]");
-
-                    Native_Mac.FreeWindowList(windowListPtr);
                 }
                 else
                 {
@@ -375,7 +375,7 @@ namespace MouseMove
                 {
                     IntPtr sizePtr = Marshal.ReadIntPtr(current);
                     string str = Marshal.PtrToStringUTF8(sizePtr);
-                    if (str == null) continue;
+                    if (str == null) str = string.Empty;
                     windows.Add(str);
                     current += Marshal.SizeOf(typeof(IntPtr));
 
@@ -388,7 +388,7 @@ namespace MouseMove
                 // throws, the catch drops this window from the list entirely.
                 if (windowInfo.Pid != 0)
                 {
-                    Process p = Process.GetProcessById(windowInfo.Pid);
+                    using Process p = Process.GetProcessById(windowInfo.Pid);
                     windowInfo.Module = p.MainModule.ModuleName;
                 }
                 windowInfo.Layer = getInt(windows[3]);

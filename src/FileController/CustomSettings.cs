@@ -288,6 +288,7 @@ namespace MouseMove.FileController
 			if (e.Name == this.TorreNiaFolder)
 			{
 				if (StreamDeckLogger.MyLogger.ShouldILog) StreamDeckLogger.MyLogger.Log(TracingLevel.DEBUG, $"UserSettings:DocWatcher_Created [{e.Name}]");
+				TSUserSettingsFile.Initialize(true, true);
 				if (TSUserSettingsFile.IsFound)
 					LatestUserData = ReadUserSettingsFile(TSUserSettingsFile);
 			}
@@ -384,10 +385,10 @@ namespace MouseMove.FileController
                         userData.M_Background1x3 = multiData.Element("Background1x3")?.Attribute("image")?.Value;
                         userData.M_Background2x2 = multiData.Element("Background2x2")?.Attribute("image")?.Value;
                         userData.M_Selected = multiData.Element("Selected")?.Attribute("image")?.Value;
-						userData.M_DirectionUp = singleData?.Element("DirectionUp")?.Attribute("image")?.Value;
-						userData.M_DirectionDown = singleData?.Element("DirectionDown")?.Attribute("image")?.Value;
-						userData.M_DirectionLeft = singleData?.Element("DirectionLeft")?.Attribute("image")?.Value;
-						userData.M_DirectionRight = singleData?.Element("DirectionRight")?.Attribute("image")?.Value;
+						userData.M_DirectionUp = multiData.Element("DirectionUp")?.Attribute("image")?.Value;
+						userData.M_DirectionDown = multiData.Element("DirectionDown")?.Attribute("image")?.Value;
+						userData.M_DirectionLeft = multiData.Element("DirectionLeft")?.Attribute("image")?.Value;
+						userData.M_DirectionRight = multiData.Element("DirectionRight")?.Attribute("image")?.Value;
 
 					}
 

@@ -4,7 +4,8 @@
  * The windows are the lines of the file named by the environment variable MOUSEMOVE_WINDOWS,
  * tab-separated: owner, title, pid, layer, width|height|x|y. The file is read anew at each
  * GetFirstWindow; no variable or no file means no windows. Each window is handed out as an array of
- * five UTF-8 strings in that order, which the caller gives back to FreeWindowList.
+ * five UTF-8 strings in that order, which the caller gives back to FreeWindowList. An empty field is
+ * handed out as a null pointer, as for a window without a title.
  */
 #include <stdio.h>
 #include <stdlib.h>
@@ -29,7 +30,7 @@ static char **read_window(void)
         {
             char *end = field != NULL ? strchr(field, '\t') : NULL;
             if (end != NULL) *end = '\0';
-            window[i] = strdup(field != NULL ? field : "");
+            window[i] = field != NULL && *field != '\0' ? strdup(field) : NULL;
             field = end != NULL ? end + 1 : NULL;
         }
         return window;

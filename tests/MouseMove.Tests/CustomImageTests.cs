@@ -6,7 +6,7 @@ namespace MouseMove.Tests
     {
         private static void WriteStrip(string file, string background)
         {
-            File.WriteAllText(file, $"<DialStrip><Multi><Background1x2 image=\"{background}\" /><Selected image=\"sel.png\" /></Multi></DialStrip>");
+            File.WriteAllText(file, $"<DialStrip><Multi><Background1x2 image=\"{background}\" /><Selected image=\"sel.png\" /><DirectionRight image=\"right.png\" /></Multi></DialStrip>");
         }
 
         private static Func<JObject, bool> Background(string value)
@@ -20,7 +20,7 @@ namespace MouseMove.Tests
             using Plugin plugin = new Plugin();
             Directory.CreateDirectory(Path.Combine(plugin.Folder, "Documents", "Trevliga Spel"));
             string folder = Directory.CreateDirectory(Path.Combine(plugin.Folder, "strip")).FullName;
-            foreach (string image in new[] { "bg.png", "bg2.png", "sel.png" })
+            foreach (string image in new[] { "bg.png", "bg2.png", "sel.png", "right.png" })
             {
                 File.Copy(Path.Combine(AppContext.BaseDirectory, "Images", "Left.png"), Path.Combine(folder, image));
             }
@@ -30,6 +30,8 @@ namespace MouseMove.Tests
             plugin.Appear();
             plugin.Settings(new { bi = Uri.EscapeDataString(@"C:\fakepath\") + file });
             plugin.WaitFor(Background(Path.Combine(folder, "bg.png")));
+            plugin.Turn(3);
+            plugin.WaitFor(x => (string)x["payload"]?["direction"]?["value"] == Path.Combine(folder, "right.png"));
             WriteStrip(file, "bg2.png");
             plugin.WaitFor(Background(Path.Combine(folder, "bg2.png")));
             WriteStrip(file, "missing.png");

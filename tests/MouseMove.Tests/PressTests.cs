@@ -121,5 +121,24 @@ namespace MouseMove.Tests
             Assert.Equal(new[] { "Location saved", "Window not found" }, lines.Alerts());
             Assert.Equal("Window 'Notes' cannot be found.", (string)lines.LastSaved()["msg_p_1"]);
         }
+
+        [Fact]
+        public void Position_OnAWindowWithoutTitleOrProcess_IsSavedAndLogged()
+        {
+            using Plugin plugin = new Plugin();
+            File.WriteAllText(Path.Combine(plugin.Folder, "EnableLogging.txt"), "insane");
+            File.WriteAllText(plugin.WindowsFile, "Finder\t\t0\t0\t1920|1080|0|0\n");
+            plugin.Appear();
+            plugin.Settings(new { rab_p_1 = "false", rtw_p_1 = "true", sfu_p_1 = "LOC", mpl_1 = "false" });
+            plugin.Press(1400);
+            plugin.Wait(200);
+            List<JObject> lines = plugin.Finish();
+
+            Assert.Equal(new[] { "Location saved" }, lines.Alerts());
+            Assert.Equal(string.Empty, (string)lines.LastSaved()["title_p_1"]);
+            string log = File.ReadAllText(Path.Combine(plugin.Folder, "MouseMove.log"));
+            Assert.Contains($"Owner({"Finder",20}), Module()", log);
+            Assert.DoesNotContain("Exception", log);
+        }
     }
 }

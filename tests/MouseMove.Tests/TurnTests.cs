@@ -28,6 +28,19 @@ namespace MouseMove.Tests
         }
 
         [Fact]
+        public void Turn_WithoutHold_ClicksTheButtonBeforeMoving()
+        {
+            using Plugin plugin = new Plugin();
+            plugin.Appear();
+            plugin.Settings(new { mph_1 = "false" });
+            plugin.Turn(3);
+            plugin.Wait(600);
+            List<JObject> lines = plugin.Finish();
+
+            Assert.Equal(new[] { "mousePress Left", "mouseRelease Left", "mouseMove 969,540" }, lines.Inputs());
+        }
+
+        [Fact]
         public void Turn_FixedSpeedUpDown_MovesUpByTicksTimesSpeed()
         {
             using Plugin plugin = new Plugin();
