@@ -10,8 +10,6 @@ using System.Numerics;
 
 namespace MouseMove
 {
-    ///Class PluginActionMouseDial=Multi Dial
-
     public partial class PluginActionMouseMultiDial : EncoderBase
     {
         public partial class PluginSettings
