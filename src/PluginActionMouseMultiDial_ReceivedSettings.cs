@@ -26,18 +26,18 @@ namespace MouseMove
             // Set when a change needs HandleLayout and UpdateStrip after the loop. That covers
             // slot activation, display title, color, show title, custom file, opacity and selected
             // tab.
-            bool anyupdates_changes = false;
+            bool displayChanged = false;
             // The display title keys come in two forms, "title_d_N" and "title_d1_N". This flag
             // lets only the first changed one in the payload be applied, so both stored titles end
             // up with the same value.
-            bool d_stuff_changes = false;
+            bool titleChanged = false;
             // Works like the title flag for the color keys. It also picks the save path at the
             // end: a color change starts the SaveHandler thread in place of calling SaveSettings
             // directly.
-            bool color_changed = false;
+            bool colorChanged = false;
             // Works like the title flag for the show title keys. The first changed one is applied
             // and the rest are skipped.
-            bool st_changed = false;
+            bool showTitleChanged = false;
 
             // Reset our changed var
             isChanged = false;
@@ -71,7 +71,7 @@ namespace MouseMove
                         {
                             if (CheckParameter_bool(val, "Item_Active", instance))
                             {
-                                anyupdates_changes = true;
+                                displayChanged = true;
 
                                 // The radio link key is ContextId plus the slot digit, so each
                                 // slot of one action can be linked on its own. Attach and Detach
@@ -1020,10 +1020,10 @@ namespace MouseMove
                         // Both key forms share this branch. The value is checked against Title_D
                         // and then written to both Title_D and Title_D1, so the two stay in step
                         // whichever form the inspector sent.
-                        if (d_stuff_changes is false && CheckParameter_string_allowEmpty(val, "Title_D", instance))
+                        if (titleChanged is false && CheckParameter_string_allowEmpty(val, "Title_D", instance))
                         {
-                            d_stuff_changes = true;
-                            anyupdates_changes = true;
+                            titleChanged = true;
+                            displayChanged = true;
                             SetStringValue("Title_D", val, instance);
                             SetStringValue("Title_D1", val, instance);
 
@@ -1043,11 +1043,11 @@ namespace MouseMove
                     case "tc_d1_3":
                     case "tc_d1_4":
                         // Only the first changed color key in a payload is applied. A later key
-                        // with a different value would be dropped while color_changed is true.
-                        if (color_changed is false && CheckParameter_string(val, "TitleColor_D", instance))
+                        // with a different value would be dropped while colorChanged is true.
+                        if (colorChanged is false && CheckParameter_string(val, "TitleColor_D", instance))
                         {
-                            color_changed = true;
-                            anyupdates_changes = true;
+                            colorChanged = true;
+                            displayChanged = true;
                             SetStringValue("TitleColor_D", val, instance);
                             SetStringValue("TitleColor_D1", val, instance);
                         }
@@ -1064,11 +1064,11 @@ namespace MouseMove
                     case "st_d1_4":
                         // CheckParameter_bool stores Show_Title_D, and its value is then copied to
                         // Show_Title_D1, so the two show flags stay equal.
-                        if (st_changed is false && CheckParameter_bool(val, "Show_Title_D", instance))
+                        if (showTitleChanged is false && CheckParameter_bool(val, "Show_Title_D", instance))
                         {
                             SetBoolValue("Show_Title_D1", GetBoolValue("Show_Title_D", instance), instance);
-                            anyupdates_changes = true;
-                            st_changed = true;
+                            displayChanged = true;
+                            showTitleChanged = true;
                         }
                         break;
 
@@ -1124,7 +1124,7 @@ namespace MouseMove
                                 common.HandleCustomFile();
                                 PrepareCustomFile();
 
-                                anyupdates_changes = true;
+                                displayChanged = true;
 
                                 isChanged = true;
                             }
@@ -1137,7 +1137,7 @@ namespace MouseMove
                         // value applies to the whole action.
                         if (CheckParameter_int(val, "NonSelectedItemsOpacity"))
                         {
-                            anyupdates_changes = true;
+                            displayChanged = true;
                         }
                         break;
 
@@ -1168,7 +1168,7 @@ namespace MouseMove
 
                     // Selected tab ID
                     case "sti":
-                        if (CheckParameter_string(val, "SelectedTabID")) anyupdates_changes = true;
+                        if (CheckParameter_string(val, "SelectedTabID")) displayChanged = true;
                         break;
 
                     // First Tap Only Select
@@ -1230,7 +1230,7 @@ namespace MouseMove
                 ShowHideThings();
 
                 // Layout comes before UpdateStrip, so the strip is drawn with the new layout.
-                if (anyupdates_changes)
+                if (displayChanged)
                 {
                     // Re-layout
                     HandleLayout();
@@ -1241,7 +1241,7 @@ namespace MouseMove
 
                 // A color change hands saving to SaveHandler on its own thread, with a new token
                 // that the next call can cancel. Every other change saves at once.
-                if (color_changed)
+                if (colorChanged)
                 {
                     SaveThreadToken = new CancellationTokenSource();
                     SaveThread = new Thread(new ParameterizedThreadStart(SaveHandler));

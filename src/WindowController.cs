@@ -373,8 +373,8 @@ namespace MouseMove
                 // geometry.
                 for (int i = 0; i < 5;  i++)
                 {
-                    IntPtr sizePtr = Marshal.ReadIntPtr(current);
-                    string str = Marshal.PtrToStringUTF8(sizePtr);
+                    IntPtr strPtr = Marshal.ReadIntPtr(current);
+                    string str = Marshal.PtrToStringUTF8(strPtr);
                     if (str == null) str = string.Empty;
                     windows.Add(str);
                     current += Marshal.SizeOf(typeof(IntPtr));
