@@ -33,7 +33,7 @@ namespace MouseMove
 		{
 			// Reading Instance here makes the first touch of the type create the singleton and
 			// start its watcher.
-			var AdminWords = Instance;
+			_ = Instance;
 		}
 
 		public bool HandleAdmin(string value)

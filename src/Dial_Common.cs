@@ -370,9 +370,9 @@ namespace MouseMove
                     // Integer step: ticks × max(speed, 10) / 10. Example: 3 ticks at speed 25
                     // gives 75 / 10 = 7. Any speed below 10 acts as 10, which gives one unit per
                     // tick.
-                    short movement = (short)((payload.Ticks * System.Math.Max(SelectedItem.RepeatSpeed_WP, 10)) / 10);
+                    short movement = (short)(payload.Ticks * System.Math.Max(SelectedItem.RepeatSpeed_WP, 10) / 10);
                     // Dynamic speed is ticks × |ticks| and keeps the sign: 3 gives 9, -3 gives -9.
-                    if (SelectedItem.SpeedDynamic_WP) movement = (short)((payload.Ticks * System.Math.Abs(payload.Ticks)));
+                    if (SelectedItem.SpeedDynamic_WP) movement = (short)(payload.Ticks * System.Math.Abs(payload.Ticks));
                     // Vertical movement uses the negated value, so the sign of a tick maps
                     // opposite on the Y axis.
                     if (SelectedItem.MouseMoveLeftRight_WP) MouseController.Instance.MoveMouse(movement, 0);
@@ -380,8 +380,8 @@ namespace MouseMove
                 }
                 else
                 {
-                    short movement = (short)((payload.Ticks * System.Math.Max(SelectedItem.RepeatSpeed, 10)) / 10);
-                    if (SelectedItem.SpeedDynamic) movement = (short)((payload.Ticks * System.Math.Abs(payload.Ticks)));
+                    short movement = (short)(payload.Ticks * System.Math.Max(SelectedItem.RepeatSpeed, 10) / 10);
+                    if (SelectedItem.SpeedDynamic) movement = (short)(payload.Ticks * System.Math.Abs(payload.Ticks));
                     if (SelectedItem.MouseMoveLeftRight) MouseController.Instance.MoveMouse(movement, 0);
                     else if (SelectedItem.MouseMoveUpDown) MouseController.Instance.MoveMouse(0, (short)(-movement));
                 }
@@ -2199,8 +2199,7 @@ namespace MouseMove
         {
             if (Settings != null)
             {
-                var ret = connection.SetSettingsAsync(JObject.FromObject(Settings));
-                return ret;
+                return connection.SetSettingsAsync(JObject.FromObject(Settings));
             }
             else
                 return Task.CompletedTask;

@@ -163,7 +163,7 @@ namespace MouseMove
         {
             // The temporary override is keyed as ContextID + "_" + Index, for example "ctx_3".
             // When no override exists, this falls back to the saved LocationX_P.
-            get { int? tempX = PositionController.Instance.GetXPosition(ContextID + "_" + Index.ToString()); return tempX ?? LocationX_P; }
+            get { return PositionController.Instance.GetXPosition(ContextID + "_" + Index.ToString()) ?? LocationX_P; }
             // Writes only the temporary override, never the saved LocationX_P. The saved value
             // stays as it was, and comes back once the override is cleared.
             set { PositionController.Instance.SaveXPosition(ContextID + "_" + Index.ToString(), value); }
@@ -173,7 +173,7 @@ namespace MouseMove
         public int LocationY_P_Dynamic
         {
             // Same key and fallback as LocationX_P_Dynamic, but for the Y coordinate.
-            get { int? tempY = PositionController.Instance.GetYPosition(ContextID + "_" + Index.ToString()); return tempY ?? LocationY_P; }
+            get { return PositionController.Instance.GetYPosition(ContextID + "_" + Index.ToString()) ?? LocationY_P; }
             set { PositionController.Instance.SaveYPosition(ContextID + "_" + Index.ToString(), value); }
         }
 
@@ -228,7 +228,7 @@ namespace MouseMove
         /// lost when the Item is created again, and it is not seen by other Item instances for the
         /// same slot.
         /// </summary>
-        public int LocationX_S_Dynamic { get { int? tempX = locationX_S_Dynamic; return tempX ?? LocationX_S; } set { locationX_S_Dynamic = value; } }
+        public int LocationX_S_Dynamic { get { return locationX_S_Dynamic ?? LocationX_S; } set { locationX_S_Dynamic = value; } }
         /// <summary>
         /// Null means no override, so the getter falls back to the saved LocationX_S.
         /// </summary>
@@ -238,7 +238,7 @@ namespace MouseMove
         /// <summary>
         /// Same per-instance override as LocationX_S_Dynamic, but for the Y coordinate.
         /// </summary>
-        public int LocationY_S_Dynamic { get { int? tempY = locationY_S_Dynamic; return tempY ?? LocationY_S; } set { locationY_S_Dynamic = value; } }
+        public int LocationY_S_Dynamic { get { return locationY_S_Dynamic ?? LocationY_S; } set { locationY_S_Dynamic = value; } }
         private int? locationY_S_Dynamic = null;
 
         public bool ShowMouseButtons_S { get { return GBV(false); } set { SBV(value, false); } }

@@ -233,11 +233,11 @@ namespace MouseMove
                                 json.Append("null");
                             else
                             {
-                                if (kvp.Value is string)
-                                    json.Append(kvp.Value as string);
-                                else if (kvp.Value is JObject)
+                                if (kvp.Value is string stringValue)
+                                    json.Append(stringValue);
+                                else if (kvp.Value is JObject jobject)
                                 {
-                                    string str = ((JObject)kvp.Value).ToString(Newtonsoft.Json.Formatting.None);
+                                    string str = jobject.ToString(Newtonsoft.Json.Formatting.None);
                                     if (str.Length < 100)
                                         json.Append(str);
                                     else
@@ -402,10 +402,8 @@ namespace MouseMove
             string i = idx != null ? $"_{idx}" : string.Empty;
             try
             {
-                Type myType = typeof(PluginSettings);
-                System.Reflection.PropertyInfo myFieldInfo = myType.GetProperty(prop + i);
-                string result = myFieldInfo.GetValue(settings) as string;
-                return result;
+                System.Reflection.PropertyInfo property = typeof(PluginSettings).GetProperty(prop + i);
+                return property.GetValue(settings) as string;
             }
             catch (Exception)
             {
@@ -419,9 +417,8 @@ namespace MouseMove
             string i = idx != null ? $"_{idx}" : string.Empty;
             try
             {
-                Type myType = typeof(PluginSettings);
-                System.Reflection.PropertyInfo myFieldInfo = myType.GetProperty(prop + i);
-                myFieldInfo.SetValue(settings, value);
+                System.Reflection.PropertyInfo property = typeof(PluginSettings).GetProperty(prop + i);
+                property.SetValue(settings, value);
             }
             catch (Exception)
             {
@@ -434,12 +431,10 @@ namespace MouseMove
             string i = idx != null ? $"_{idx}" : string.Empty;
             try
             {
-                Type myType = typeof(PluginSettings);
-                System.Reflection.PropertyInfo myFieldInfo = myType.GetProperty(prop + i);
+                System.Reflection.PropertyInfo property = typeof(PluginSettings).GetProperty(prop + i);
                 // The `as bool?` cast turns a value of any other type into null, which is then
                 // read as false.
-                bool? result = myFieldInfo.GetValue(settings) as bool?;
-                return result ?? false;
+                return property.GetValue(settings) as bool? ?? false;
             }
             catch (Exception)
             {
@@ -457,10 +452,8 @@ namespace MouseMove
             string i = idx != null ? $"_{idx}" : string.Empty;
             try
             {
-                Type myType = typeof(PluginSettings);
-                System.Reflection.PropertyInfo myFieldInfo = myType.GetProperty(prop + i);
-                bool? result = myFieldInfo.GetValue(settings) as bool?;
-                return result;
+                System.Reflection.PropertyInfo property = typeof(PluginSettings).GetProperty(prop + i);
+                return property.GetValue(settings) as bool?;
             }
             catch (Exception)
             {
@@ -473,9 +466,8 @@ namespace MouseMove
             string i = idx != null ? $"_{idx}" : string.Empty;
             try
             {
-                Type myType = typeof(PluginSettings);
-                System.Reflection.PropertyInfo myFieldInfo = myType.GetProperty(prop + i);
-                myFieldInfo.SetValue(settings, value);
+                System.Reflection.PropertyInfo property = typeof(PluginSettings).GetProperty(prop + i);
+                property.SetValue(settings, value);
             }
             catch (Exception)
             {
@@ -488,11 +480,9 @@ namespace MouseMove
             string i = idx != null ? $"_{idx}" : string.Empty;
             try
             {
-                Type myType = typeof(PluginSettings);
-                System.Reflection.PropertyInfo myFieldInfo = myType.GetProperty(prop + i);
+                System.Reflection.PropertyInfo property = typeof(PluginSettings).GetProperty(prop + i);
                 // A property that is not an int, or that holds null, reads as 0.
-                int? result = myFieldInfo.GetValue(settings) as int?;
-                return result ?? 0;
+                return property.GetValue(settings) as int? ?? 0;
             }
             catch (Exception)
             {
@@ -506,9 +496,8 @@ namespace MouseMove
             string i = idx != null ? $"_{idx}" : string.Empty;
             try
             {
-                Type myType = typeof(PluginSettings);
-                System.Reflection.PropertyInfo myFieldInfo = myType.GetProperty(prop + i);
-                myFieldInfo.SetValue(settings, value);
+                System.Reflection.PropertyInfo property = typeof(PluginSettings).GetProperty(prop + i);
+                property.SetValue(settings, value);
             }
             catch (Exception)
             {
@@ -599,8 +588,7 @@ namespace MouseMove
         {
             // The whole settings object is serialized on each save. Every flag set in
             // ShowHideThings is therefore saved along with the user's values.
-            var t = Connection.SetSettingsAsync(JObject.FromObject(settings));
-            return t;
+            return Connection.SetSettingsAsync(JObject.FromObject(settings));
         }
 
         private Task SendMessage()

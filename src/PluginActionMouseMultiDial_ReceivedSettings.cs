@@ -45,7 +45,7 @@ namespace MouseMove
             // ToList takes a snapshot of the children before the loop. Some cases write settings
             // while the loop runs (SetStringValue, SetBoolValue, settings.AdminMode), and the loop
             // goes on over the snapshot.
-            foreach (JToken child in ((JToken)payload.Settings).Children().ToList())
+            foreach (JToken child in payload.Settings.Children().ToList())
             {
                 var prop = (JProperty)child;
                 string id = prop.Name;
@@ -1244,7 +1244,7 @@ namespace MouseMove
                 if (colorChanged)
                 {
                     SaveThreadToken = new CancellationTokenSource();
-                    SaveThread = new Thread(new ParameterizedThreadStart(SaveHandler));
+                    SaveThread = new Thread(SaveHandler);
                     SaveThread.Start(SaveThreadToken.Token);
 
                     if (StreamDeckLogger.MyLogger.ShouldILogInsane) StreamDeckLogger.MyLogger.Log(TracingLevel.DEBUG, $"MouseMultiDial:ReceivedSettings [{Connection.ContextId} SaveThreadToken created]");

@@ -65,7 +65,7 @@ namespace MouseMove
 
             // A copy is returned so callers do not hold the static list that the next call
             // replaces.
-            return monitors.ToList<Display>();
+            return monitors.ToList();
         }
 
         private static bool MonitorEnum(IntPtr hMonitor, IntPtr hdcMonitor, ref Rect lprcMonitor, IntPtr dwData)
@@ -106,8 +106,7 @@ namespace MouseMove
                 {
                     // A child control resolves to its top-level window; if this throws, the child
                     // handle is returned, and any other failure gives IntPtr.Zero.
-                    IntPtr root = Native.GetAncestor(window, Native.GetAncestorFlags.GetRoot);
-                    return root;
+                    return Native.GetAncestor(window, Native.GetAncestorFlags.GetRoot);
                 }
                 catch
                 {
@@ -128,8 +127,7 @@ namespace MouseMove
                 GetAllWindows_Mac();
                 // Only layer 0 or 8 windows count, and the first one in enumeration order that
                 // contains the point wins.
-                WindowInfo_Mac window = AllWindows.FirstOrDefault(x => x.Contains(point) && (x.Layer == 0 || x.Layer == 8));
-                return window;
+                return AllWindows.FirstOrDefault(x => x.Contains(point) && (x.Layer == 0 || x.Layer == 8));
             }
             catch (Exception ex)
             {
@@ -220,8 +218,7 @@ namespace MouseMove
                 WindowInfo_Mac window = AllWindows.FirstOrDefault(x => x.Module == owner && x.Title == title && (x.Layer == 0 || x.Layer == 8));
                 // The exact match compares Module, the process module name, not Owner; the
                 // wildcard pass reuses the list just built instead of enumerating again.
-                WindowInfo_Mac window2 = window ?? FindWindow_Mac_Wildcard(owner, title);
-                return window2;
+                return window ?? FindWindow_Mac_Wildcard(owner, title);
             }
             catch (Exception ex)
             {
@@ -246,9 +243,7 @@ namespace MouseMove
 
                 // An empty owner pattern matches any non-blank Module, and a blank title skips the
                 // title test; windows with a blank Module never match.
-                WindowInfo_Mac window = AllWindows.FirstOrDefault( x => WildCardMatch(x.Module, ownerPattern) && (string.IsNullOrWhiteSpace(title) || WildCardMatch(x.Title, titlePattern)) && (x.Layer == 0 || x.Layer == 8));
-                
-                return window;
+                return AllWindows.FirstOrDefault( x => WildCardMatch(x.Module, ownerPattern) && (string.IsNullOrWhiteSpace(title) || WildCardMatch(x.Title, titlePattern)) && (x.Layer == 0 || x.Layer == 8));
             }
             catch (Exception ex)
             {
@@ -427,8 +422,7 @@ namespace MouseMove
                 if (string.IsNullOrWhiteSpace(v)) return 0;
 
                 string[] s = v.Split(".,".ToCharArray());
-                int i;
-                if (int.TryParse(s[0], out i))
+                if (int.TryParse(s[0], out int i))
                     return i;
             }
             catch { }
@@ -454,13 +448,11 @@ namespace MouseMove
         {
             int pId = this.GetWindowProcessID(windowHandle);
             // GetProcessById throws when no process with that id is running.
-            Process p = System.Diagnostics.Process.GetProcessById(pId);
-            return p;
+            return Process.GetProcessById(pId);
         }
         public int GetWindowProcessID(IntPtr hwnd)
         {
-            int pid = 1;
-            Native.GetWindowThreadProcessId(hwnd, out pid);
+            Native.GetWindowThreadProcessId(hwnd, out int pid);
             return pid;
         }
     }

@@ -346,7 +346,7 @@ namespace MouseMove.FileController
 					if (fileData == null)
 						fileData = file.Read();
 
-					XDocument xmlDoc = new XDocument();
+					XDocument xmlDoc;
 					try
 					{
 						// Parsed a second time after TranslateCharacters. If that parse also
@@ -357,8 +357,7 @@ namespace MouseMove.FileController
 					catch 
 					{
 						// Invalid characters in data - Map them to local chars and try again
-						var fixedData = TSFile.TranslateCharacters(fileData);
-						xmlDoc = XDocument.Parse(fixedData);
+						xmlDoc = XDocument.Parse(TSFile.TranslateCharacters(fileData));
 					}
 
 					// If DialStrip or Single is absent, the Single fields stay as CustomData
