@@ -1436,7 +1436,7 @@ namespace MouseMove
                 // loop below does not run.
                 int stepsize = Math.Max(Math.Abs(currentPosition.X - MouseStartPosition.X), Math.Abs(currentPosition.Y - MouseStartPosition.Y));
                 double delay = Convert.ToDouble(SelectedItem.ReturnAnimationTime) / stepsize;
-                stepsize = 1;
+                stepsize = stepSize;
                 // Keeps each wait at 1 ms or more by doubling the pixel step instead. Example:
                 // time 200, distance 800 gives a delay of 0.25, which becomes stepsize 4 with a
                 // delay of 1.0, so about 200 moves of 4 pixels.
@@ -1495,7 +1495,7 @@ namespace MouseMove
 
         private int GetStepDelay(int idx, out short stepsize)
         {
-            stepsize = 1;
+            stepsize = stepSize;
 
             double pow4 = Math.Pow(idx, 4) * 0.0000007;
             double pow3 = Math.Pow(idx, 3) * 0.00005;
